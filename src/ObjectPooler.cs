@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+public class ObjectPooler : MonoBehaviour
+{
+
+    public static ObjectPooler sharedInstance;
+    public List<ObjectPoolItem> itemsToPool;
+    public List<GameObject> pooledObjects;
+
+    void Awake()
+    {
+        sharedInstance = this;
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+        pooledObjects = new List<GameObject>();
+
+    }
+
+    public GameObject GetPooledObject(string tag, Transform parent)
+    {
+        //1.
+        for (int i = 0; i < pooledObjects.Count; i++)
+        {
+            if (!pooledObjects[i].activeInHierarchy && pooledObjects[i].tag == tag)
+            {
+                return pooledObjects[i];
+            }
+        }
+        //2.
+        foreach (ObjectPoolItem item in itemsToPool)
+        {
+            if (item.objectToPool.tag == tag)
+            {
+                if (item.shouldExpand)
+                {
+                    GameObject obj = (GameObject)Instantiate(item.objectToPool);
+                    if (parent != null)
+                    {
+                        obj.transform.SetParent(parent, false);
+
+                    }
+                    else
+                    {
+                        obj.transform.SetParent(transform, false);
+                    }
+                    obj.SetActive(false);
+                    pooledObjects.Add(obj);
+                    return obj;
+                }
+            }
+        }
+
+        return null;
+    }   
+    [System.Serializable]
+    public class ObjectPoolItem
+    {
+        public int amountToPool;
+        public GameObject objectToPool;
+        public bool shouldExpand;
+    }
+
+}
