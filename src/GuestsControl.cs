@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Spine.Unity;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 
 public class GuestsControl : MonoBehaviour
 {

@@ -1,14 +1,11 @@
 using UnityEngine;
 using Random = UnityEngine.Random;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
-using DG.Tweening;
-using TMPro;
 using System;
 public class IapPanel : MonoBehaviour
 {
     public static IapPanel _iap;
-    [SerializeField] GameObject goldPanel, diamondPanel;
+    [SerializeField] public GameObject goldPanel, diamondPanel;
     [SerializeField] Text txtTitleShop;
     Data myData = new Data();
     void Awake()

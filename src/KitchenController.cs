@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Random = UnityEngine.Random;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
-using DG.Tweening;
-using TMPro;
 using System;
 public class KitchenController : MonoBehaviour
 {

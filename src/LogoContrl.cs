@@ -2,9 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Spine.Unity;
-using DG.Tweening;
-using TMPro;
-using UnityEngine.SceneManagement;
 public class LogoContrl : MonoBehaviour
 {
     public SkeletonAnimation allAnim;

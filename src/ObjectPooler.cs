@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 public class ObjectPooler : MonoBehaviour
 {
 
@@ -20,7 +19,7 @@ public class ObjectPooler : MonoBehaviour
 
     }
 
-    public GameObject GetPooledObject(string tag, Transform parent)
+    public GameObject GetPooledObject(string tag, Transform parent = null)
     {
         //1.
         for (int i = 0; i < pooledObjects.Count; i++)

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Random = UnityEngine.Random;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
-using DG.Tweening;
-using TMPro;
 using System;
 public class PointGuestSlot : MonoBehaviour
 {

@@ -1,0 +1,44 @@
+// Test helpers: a fresh engine and PlayerPrefs file per test, the example's scenes, frames.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Play : IDisposable
+{
+    readonly string prefs = Path.GetTempFileName();
+
+    protected Play()
+    {
+        File.Delete(prefs);
+        Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefs);
+        Engine.Reset();
+        Scenes.Register();
+        MenuController.outGamePlay = 0;
+        AdManager.videoReady = true;
+    }
+
+    /// <summary>Writes a save as a previous session would have left it.</summary>
+    protected static void Saved(Action<Data> change)
+    {
+        var d = new Data { x2GoldIngame = 1 };
+        change(d);
+        PlayerPrefs.SetString("jsonData", JsonUtility.ToJson(d));
+    }
+
+    protected static Data Save() => JsonUtility.FromJson<Data>(PlayerPrefs.GetString("jsonData"));
+
+    protected static void Open(string scene, float seconds = 0.5f)
+    {
+        Engine.LoadScene(scene);
+        Engine.Run(seconds);
+    }
+
+    public void Dispose()
+    {
+        Assert.Empty(Engine.Errors);
+        File.Delete(prefs);
+    }
+}
