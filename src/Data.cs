@@ -3,7 +3,7 @@ using UnityEngine;
 public class Data
 {
     public int totalGuest;
-    public int x2GoldIngame;
+    public int x2GoldIngame = 1;
     public int totalDayBoost;
     public bool checkRate;
     public List<float> timeFillDuration = new List<float>() { 4.5f, 4.5f, 4.5f, 4.5f, 4.5f };

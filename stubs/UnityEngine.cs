@@ -225,7 +225,7 @@ namespace UnityEngine
         /// <summary>Fresh engine: no objects, no scenes, time at zero, PlayerPrefs read again.</summary>
         public static void Reset()
         {
-            foreach (var go in objects.ToList()) go.destroyed = true;
+            foreach (var go in objects.ToList()) DestroyTree(go);
             objects.Clear();
             scenes.Clear();
             Errors.Clear();

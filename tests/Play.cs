@@ -23,7 +23,7 @@ public abstract class Play : IDisposable
     /// <summary>Writes a save as a previous session would have left it.</summary>
     protected static void Saved(Action<Data> change)
     {
-        var d = new Data { x2GoldIngame = 1 };
+        var d = new Data();
         change(d);
         PlayerPrefs.SetString("jsonData", JsonUtility.ToJson(d));
     }

@@ -1,0 +1,65 @@
+// The player's moves in play, as the example and the tests make them: mix a guest's order at the
+// dispensers, serve it, and tap the gold left at the seats.
+using System.Linq;
+using UnityEngine;
+using static Kit;
+
+public static class Player
+{
+    /// <summary>A guest at its seat whose drink order is still open.</summary>
+    public static GuestsControl WaitingGuest() =>
+        Object.FindObjectsOfType<GuestsControl>().FirstOrDefault(g => g.stopMove && g.bubleProduct.activeSelf && g.drinkOrder.activeSelf);
+
+    /// <summary>Dispensers (0 red, 1 yellow, 2 blue) that make a colour.</summary>
+    public static int[] Recipe(Color c) =>
+        c == Scenes.Red ? new[] { 0 } : c == Scenes.Yellow ? new[] { 1 } : c == Scenes.Blue ? new[] { 2 } :
+        c == Scenes.Orange ? new[] { 0, 1 } : c == Scenes.Purple ? new[] { 0, 2 } : c == Scenes.Green ? new[] { 1, 2 } : new[] { 0, 1, 2 };
+
+    /// <summary>An empty cup at home that can be picked up.</summary>
+    public static DragProduct FreeCup() =>
+        GameController.gameCtrl.listCup.Where(s => s.activeInHierarchy).Select(s => s.GetComponentInChildren<DragProduct>())
+            .FirstOrDefault(p => p != null && p.typeDrink == 0 && p.transform.parent == p.currentParent && p.GetComponent<CanvasGroup>().blocksRaycasts);
+
+    /// <summary>Drags the cup to a dispenser's drop point and waits until it has filled and gone home.</summary>
+    public static bool Pour(DragProduct cup, int dispenser)
+    {
+        var point = GameController.gameCtrl.slotsBottle[dispenser];
+        if (!Drag(cup, point.transform.position, point.transform)) return false;
+        for (int i = 0; i < 600 && cup.checkRaycast; i++) Engine.Step();
+        Engine.Run(0.2f);
+        return cup.transform.parent == cup.currentParent;
+    }
+
+    /// <summary>Mixes the guest's drink and hands it over; then waits for the serve to finish.</summary>
+    public static bool Serve(GuestsControl guest, DragProduct cup = null)
+    {
+        cup = cup ?? FreeCup();
+        if (cup == null) return false;
+        foreach (var d in Recipe(guest.colorProduct.color))
+            if (!Pour(cup, d)) return false;
+        var drop = guest.pointOrder1.transform;
+        if (!Drag(cup, drop.position, drop)) return false;
+        Engine.Run(1.5f);
+        return true;
+    }
+
+    /// <summary>Taps every seat that holds gold.</summary>
+    public static void CollectGold()
+    {
+        foreach (var seat in AllGuest.guest.goldPay)
+            if (seat.GetComponent<PointGuestSlot>().goldPoint > 0) Tap(seat.transform);
+    }
+
+    /// <summary>Plays until the results show: serves each waiting guest and collects the gold.</summary>
+    public static void PlayDay(float maxSeconds = 300)
+    {
+        var game = GameController.gameCtrl;
+        for (float t = 0; t < maxSeconds && !game.badgedPanel.activeSelf; t += 0.1f)
+        {
+            var guest = WaitingGuest();
+            if (guest != null) Serve(guest);
+            CollectGold();
+            Engine.Run(0.1f);
+        }
+    }
+}
