@@ -30,14 +30,20 @@ public static class Player
         return cup.transform.parent == cup.currentParent;
     }
 
-    /// <summary>Mixes the guest's drink and hands it over; then waits for the serve to finish.</summary>
+    /// <summary>Gives the straw if one was ordered, mixes the guest's drink and hands it over; then
+    /// waits for the serve to finish.</summary>
     public static bool Serve(GuestsControl guest, DragProduct cup = null)
     {
+        var drop = guest.pointOrder1.transform;
+        if (guest.strawProduct.activeSelf && !guest.dragCupLeft.straw.activeSelf)
+        {
+            Drag(TableMidContrl.tableMid.activeStraw.transform, drop.position, drop);
+            Engine.Run(0.2f);
+        }
         cup = cup ?? FreeCup();
         if (cup == null) return false;
         foreach (var d in Recipe(guest.colorProduct.color))
             if (!Pour(cup, d)) return false;
-        var drop = guest.pointOrder1.transform;
         if (!Drag(cup, drop.position, drop)) return false;
         Engine.Run(1.5f);
         return true;

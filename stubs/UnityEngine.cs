@@ -15,7 +15,10 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
+        static int lastId;
+        readonly int id = ++lastId;
         string _name = "";
+        public int GetInstanceID() => id;
         public virtual string name { get => _name; set => _name = value; }
 
         static bool Dead(Object o) => ReferenceEquals(o, null) || o.destroyed;
@@ -23,7 +26,7 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !Dead(o);
         public override bool Equals(object o) => ReferenceEquals(this, o);
-        public override int GetHashCode() => base.GetHashCode();
+        public override int GetHashCode() => id;
 
         public static T FindObjectOfType<T>() where T : class
         {

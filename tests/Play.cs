@@ -18,6 +18,8 @@ public abstract class Play : IDisposable
         Scenes.Register();
         MenuController.outGamePlay = 0;
         AdManager.videoReady = true;
+        TrackingForm.instance = new TrackingForm();
+        UnityEngine.Random.InitState(7);
     }
 
     /// <summary>Writes a save as a previous session would have left it.</summary>
@@ -29,6 +31,15 @@ public abstract class Play : IDisposable
     }
 
     protected static Data Save() => JsonUtility.FromJson<Data>(PlayerPrefs.GetString("jsonData"));
+
+    /// <summary>Opens the menu as a returning player (past the menu tutorial) and closes the start panel.</summary>
+    protected static MenuController Menu(Action<Data> change = null)
+    {
+        Saved(d => { d.tutorial = 28; change?.Invoke(d); });
+        Open("Mainmenu");
+        MenuController.mc.BtnStartPanel();
+        return MenuController.mc;
+    }
 
     protected static void Open(string scene, float seconds = 0.5f)
     {
