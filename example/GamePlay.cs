@@ -1,5 +1,5 @@
 // The "GamePlay" scene, built in code as the scene file would hold it. World layout: four seats on
-// y = 0 (x = -6, -2, 2, 6), guests enter and leave at x = -12 and 12, the dispensers on y = 4,
+// y = 0 (x = -6, -2, 2, 6), guests enter and leave at x = -14 and 14, the dispensers on y = 4,
 // the cups on a shelf at y = -6, the grill on the left, the straw and the bin on the right.
 using System.Collections.Generic;
 using System.Linq;
@@ -115,8 +115,8 @@ public static partial class Scenes
             guests.goldPay.Add(seat);
             guests.numberSlots.Add(0);
         }
-        guests.pointInssLeft = Obj("PointInssLeft", null, -12, 0, tag: "PointInssLeft").transform;
-        guests.pointInssRight = Obj("PointInssRight", null, 12, 0, tag: "PointInssRight").transform;
+        guests.pointInssLeft = Obj("PointInssLeft", null, -14, 0, tag: "PointInssLeft").transform;
+        guests.pointInssRight = Obj("PointInssRight", null, 14, 0, tag: "PointInssRight").transform;
         guests.pointInssLeft.gameObject.AddComponent<BoxCollider2D>();
         guests.pointInssRight.gameObject.AddComponent<BoxCollider2D>();
 
@@ -198,7 +198,9 @@ public static partial class Scenes
             var cup = Obj(side == 0 ? "CupLeft" : "CupRight", drop.transform, active: false);
             Obj("DrinkIcon", cup.transform);
             Obj("SnackIcon", cup.transform, active: false);
-            var mine = Obj("PointerCupGuest", root.transform, x, -2.5f, tag: "GridDrinkOrder");
+            var home = Obj(side == 0 ? "CupHomeLeft" : "CupHomeRight", root.transform, x, -2.5f);
+            home.AddComponent<LayoutSlot>();
+            var mine = Obj("PointerCupGuest", home.transform, tag: "GridDrinkOrder");
             var dc = mine.AddComponent<DragCupGuest>();
             mine.AddComponent<CanvasGroup>();
             dc.box2d = mine.AddComponent<BoxCollider2D>();
@@ -207,7 +209,7 @@ public static partial class Scenes
             dc.straw = Obj("Straw", mine.transform, active: false);
             dc.allAnim = Anim("Highlight", mine.transform, 1f);
             dc.guest = g;
-            dc.currentParent = root.transform;
+            dc.currentParent = home.transform;
             var level = Add<Slider>(side == 0 ? "SlLeft" : "SlRight", root.transform, active: false);
             level.maxValue = 30;
             if (side == 0) (g.pointOrder1, g.cupLeft, g.dragCupLeft, g.colorCupLeft, g.slLeft) = (drop, cup, dc, dc.fillColorCup, level);
@@ -223,6 +225,7 @@ public static partial class Scenes
         var b = root.AddComponent<BossControll>();
         root.AddComponent<Rigidbody2D>();
         b.boxBoss = root.AddComponent<BoxCollider2D>();
+        b.boxBoss.enabled = false;
         b.allAnimBoss = Add<SkeletonAnimation>("Skeleton", root.transform);
         (b.red, b.yellow, b.blue, b.orange, b.purple, b.green, b.brown) = (Red, Yellow, Blue, Orange, Purple, Green, Brown);
         (b.move, b.order, b.idle1, b.idle2, b.idle3, b.idle4, b.idle5, b.twitch1, b.twitch2, b.twitch3) =
@@ -231,10 +234,27 @@ public static partial class Scenes
         b.dropCup = b.pointOrder1.AddComponent<DropProduct>();
         b.cupLeft = Obj("CupLeft", b.pointOrder1.transform, active: false);
         Obj("DrinkIcon", b.cupLeft.transform);
+        var home = Obj("CupHome", root.transform, -0.6f, -2.5f);
+        home.AddComponent<LayoutSlot>();
+        var mine = Obj("PointerCupGuest", home.transform, tag: "GridDrinkOrder");
+        var dc = mine.AddComponent<DragCupGuest>();
+        mine.AddComponent<CanvasGroup>();
+        dc.box2d = mine.AddComponent<BoxCollider2D>();
+        dc.boss = b;
+        dc.currentParent = home.transform;
+        b.bubble1 = Obj("Bubble1", root.transform, active: false);
+        b.bubble2 = Obj("Bubble2", root.transform, active: false);
+        b.drinkOrder = Obj("DrinkOrder", b.bubble1.transform);
+        b.barbicue1 = Obj("Skewer1", b.bubble2.transform);
+        b.barbicue2 = Obj("Skewer2", b.bubble2.transform);
+        b.barbicue3 = Obj("Skewer3", b.bubble2.transform);
+        foreach (var f in new[] { "slDrink1", "slDrink2" })
+            Set(b, f, Add<Slider>(f, root.transform, active: false));
         b.timeCooldown = Add<Slider>("Patience", root.transform);
         b.timeCooldown.maxValue = 30;
+        b.timeCooldown.value = 30;
         b.tranMove = root.transform;
-        Fill(root.transform, b);
+        Fill(root.transform, b, dc);
         return root;
     }
 

@@ -20,20 +20,22 @@ public static class Player
         GameController.gameCtrl.listCup.Where(s => s.activeInHierarchy).Select(s => s.GetComponentInChildren<DragProduct>())
             .FirstOrDefault(p => p != null && p.typeDrink == 0 && p.transform.parent == p.currentParent && p.GetComponent<CanvasGroup>().blocksRaycasts);
 
-    /// <summary>Drags the cup to a dispenser's drop point and waits until it has filled and gone home.</summary>
+    /// <summary>Drags the cup to a dispenser's drop point and waits until it has filled and gone
+    /// home; false if the point does not take it.</summary>
     public static bool Pour(DragProduct cup, int dispenser)
     {
         var point = GameController.gameCtrl.slotsBottle[dispenser];
-        if (!Drag(cup, point.transform.position, point.transform)) return false;
+        if (!Drag(cup, point.transform.position, point.transform) || !cup.checkRaycast) return false;
         for (int i = 0; i < 600 && cup.checkRaycast; i++) Engine.Step();
         Engine.Run(0.2f);
         return cup.transform.parent == cup.currentParent;
     }
 
-    /// <summary>Gives the straw if one was ordered, mixes the guest's drink and hands it over; then
-    /// waits for the serve to finish.</summary>
+    /// <summary>After a moment to look at the order: gives the straw if one was ordered, mixes the
+    /// guest's drink and hands it over; then waits for the serve to finish.</summary>
     public static bool Serve(GuestsControl guest, DragProduct cup = null)
     {
+        Engine.Run(0.2f);
         var drop = guest.pointOrder1.transform;
         if (guest.strawProduct.activeSelf && !guest.dragCupLeft.straw.activeSelf)
         {
@@ -47,6 +49,27 @@ public static class Player
         if (!Drag(cup, drop.position, drop)) return false;
         Engine.Run(1.5f);
         return true;
+    }
+
+    /// <summary>Puts a corn dog on the grill and waits until it is cooked; null if none can be made.</summary>
+    public static DragBarbicue CookCornDog()
+    {
+        var kitchen = KitchenController.kc;
+        var before = kitchen.slotBarbicues.Where(s => s.activeSelf).ToList();
+        kitchen.BtnClickBarbicure();
+        var slot = kitchen.slotBarbicues.FirstOrDefault(s => s.activeSelf && !before.Contains(s));
+        if (slot == null) return null;
+        var dog = slot.GetComponentInChildren<DragBarbicue>();
+        for (int i = 0; i < 900 && !dog.GetComponent<CanvasGroup>().blocksRaycasts; i++) Engine.Step();
+        return dog;
+    }
+
+    /// <summary>Drags an item (cup, corn dog, straw) onto a drop point and lets the contact happen.</summary>
+    public static bool Give(Component item, GameObject drop)
+    {
+        bool done = Drag(item, drop.transform.position, drop.transform);
+        Engine.Run(0.2f);
+        return done;
     }
 
     /// <summary>Taps every seat that holds gold.</summary>

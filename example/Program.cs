@@ -1,6 +1,7 @@
 // The example host: does the Unity player's part. It opens the main menu, plays the first day as
 // a player would and prints what the screens show.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static class Program
@@ -35,6 +36,9 @@ public static class Program
         Console.WriteLine($"{game.txtDayComplete.text} served {game.txtServed.text}, missed {game.txtMissed.text}, sold {game.txtSold.text}, " +
             $"wasted {game.txtWasted.text}, earned {game.txtearningGold.text}, tips {game.txtearningTip.text}, new total {game.txtcurrentGold.text}");
 
+        Engine.Run(1f);
+        Console.WriteLine("Medals: " + string.Join(", ", new[] { ("day's goal", game.medal1), ("no guest kept waiting", game.medal2), ("nothing wasted", game.medal3) }
+            .Select(m => m.Item1 + (m.Item2.activeSelf ? " yes" : " no"))));
         game.BtnBackToMap();
         Engine.Run(4f);
         menu = MenuController.mc;

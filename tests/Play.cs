@@ -20,6 +20,7 @@ public abstract class Play : IDisposable
         AdManager.videoReady = true;
         TrackingForm.instance = new TrackingForm();
         UnityEngine.Random.InitState(7);
+        GameController.stateGame = GameController.StateGame.Begin;
     }
 
     /// <summary>Writes a save as a previous session would have left it.</summary>
@@ -39,6 +40,21 @@ public abstract class Play : IDisposable
         Open("Mainmenu");
         MenuController.mc.BtnStartPanel();
         return MenuController.mc;
+    }
+
+    /// <summary>Opens GamePlay on a saved day, past the play tutorial.</summary>
+    protected static GameController Day(int day = 3, Action<Data> change = null)
+    {
+        Saved(d => { d.dayMission1 = day; d.tutorial = 71; change?.Invoke(d); });
+        Open("GamePlay", 0.1f);
+        return GameController.gameCtrl;
+    }
+
+    /// <summary>Steps frames until a guest sits and waits for its drink.</summary>
+    protected static GuestsControl NextGuest()
+    {
+        for (int i = 0; i < 900 && Player.WaitingGuest() == null; i++) Engine.Step();
+        return Player.WaitingGuest();
     }
 
     protected static void Open(string scene, float seconds = 0.5f)
