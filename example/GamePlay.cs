@@ -1,5 +1,5 @@
 // The "GamePlay" scene, built in code as the scene file would hold it. World layout: four seats on
-// y = 0 (x = -6, -2, 2, 6), guests enter and leave at x = -14 and 14, the dispensers on y = 4,
+// y = 0 (x = -6, -2, 2, 6), guests enter and leave at x = -20 and 20, out of sight, the dispensers on y = 4,
 // the cups on a shelf at y = -6, the grill on the left, the straw and the bin on the right.
 using System.Collections.Generic;
 using System.Linq;
@@ -115,8 +115,8 @@ public static partial class Scenes
             guests.goldPay.Add(seat);
             guests.numberSlots.Add(0);
         }
-        guests.pointInssLeft = Obj("PointInssLeft", null, -14, 0, tag: "PointInssLeft").transform;
-        guests.pointInssRight = Obj("PointInssRight", null, 14, 0, tag: "PointInssRight").transform;
+        guests.pointInssLeft = Obj("PointInssLeft", null, -20, 0, tag: "PointInssLeft").transform;
+        guests.pointInssRight = Obj("PointInssRight", null, 20, 0, tag: "PointInssRight").transform;
         guests.pointInssLeft.gameObject.AddComponent<BoxCollider2D>();
         guests.pointInssRight.gameObject.AddComponent<BoxCollider2D>();
 

@@ -6,9 +6,9 @@ using static Kit;
 
 public static class Player
 {
-    /// <summary>A guest at its seat whose drink order is still open.</summary>
+    /// <summary>A guest at its seat whose order (a drink or a corn dog) is still open.</summary>
     public static GuestsControl WaitingGuest() =>
-        Object.FindObjectsOfType<GuestsControl>().FirstOrDefault(g => g.stopMove && g.bubleProduct.activeSelf && g.drinkOrder.activeSelf);
+        Object.FindObjectsOfType<GuestsControl>().FirstOrDefault(g => g.stopMove && g.bubleProduct.activeSelf && (g.drinkOrder.activeSelf || g.barbicue.activeSelf));
 
     /// <summary>Dispensers (0 red, 1 yellow, 2 blue) that make a colour.</summary>
     public static int[] Recipe(Color c) =>
@@ -31,8 +31,8 @@ public static class Player
         return cup.transform.parent == cup.currentParent;
     }
 
-    /// <summary>After a moment to look at the order: gives the straw if one was ordered, mixes the
-    /// guest's drink and hands it over; then waits for the serve to finish.</summary>
+    /// <summary>After a moment to look at the order: gives the straw and the corn dog if they were
+    /// ordered, mixes the guest's drink and hands it over; then waits for the serve to finish.</summary>
     public static bool Serve(GuestsControl guest, DragProduct cup = null)
     {
         Engine.Run(0.2f);
@@ -42,6 +42,8 @@ public static class Player
             Drag(TableMidContrl.tableMid.activeStraw.transform, drop.position, drop);
             Engine.Run(0.2f);
         }
+        if (guest.barbicue.activeSelf && CookCornDog() is DragBarbicue dog) Give(dog, guest.pointOrder1);
+        if (!guest.drinkOrder.activeSelf) return true;
         cup = cup ?? FreeCup();
         if (cup == null) return false;
         foreach (var d in Recipe(guest.colorProduct.color))

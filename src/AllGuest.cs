@@ -105,7 +105,7 @@ public class AllGuest : MonoBehaviour
             checkInssGuest = true;
             InssGuest("Guest1", Random.Range(0, 1));
         }
-        // Free spawning is blocked during the listed tutorial steps, during steps 49 to 70, during
+        // Free spawning is blocked during the listed tutorial steps, during steps 48 to 70, during
         // a boss and while the goal panel is open. The screen cap is 2 guests before mission day
         // 11 and 4 from then on.
         if (GameController.gameCtrl.currentDayMission1 < 11 && checkGuestScreen < 2 && TutorialCtrl._tuto.tuto >= 25 
@@ -116,7 +116,7 @@ public class AllGuest : MonoBehaviour
              && TutorialCtrl._tuto.tuto != 42 && TutorialCtrl._tuto.tuto != 43 && TutorialCtrl._tuto.tuto != 44 
              && TutorialCtrl._tuto.tuto != 45 && TutorialCtrl._tuto.tuto != 46)
         {
-            if (TutorialCtrl._tuto.tuto < 49 || TutorialCtrl._tuto.tuto > 70)
+            if (TutorialCtrl._tuto.tuto < 48 || TutorialCtrl._tuto.tuto > 70)
             {
                 if (!GameController.gameCtrl.isCheckBoss && !GameController.gameCtrl.goalPanel.activeSelf)
                 {
@@ -162,7 +162,7 @@ public class AllGuest : MonoBehaviour
              && TutorialCtrl._tuto.tuto != 42 && TutorialCtrl._tuto.tuto != 43 && TutorialCtrl._tuto.tuto != 44 
              && TutorialCtrl._tuto.tuto != 45 && TutorialCtrl._tuto.tuto != 46)
         {
-            if (TutorialCtrl._tuto.tuto < 49 || TutorialCtrl._tuto.tuto > 70)
+            if (TutorialCtrl._tuto.tuto < 48 || TutorialCtrl._tuto.tuto > 70)
             {
                 if (!GameController.gameCtrl.isCheckBoss && !GameController.gameCtrl.goalPanel.activeSelf)
                 {

@@ -257,7 +257,7 @@ namespace UnityEngine
         }
 
         /// <summary>One frame of dt seconds: physics, Start, Update, coroutines, then a pending scene switch.</summary>
-        public static void Step(float dt = 1f / 30f)
+        public static void Step(float dt = 1f / 60f)
         {
             frame++;
             Time.Advance(dt);
@@ -280,7 +280,7 @@ namespace UnityEngine
         }
 
         /// <summary>Steps frames of dt until seconds of unscaled time have passed.</summary>
-        public static void Run(float seconds, float dt = 1f / 30f)
+        public static void Run(float seconds, float dt = 1f / 60f)
         {
             for (float t = 0; t < seconds - 1e-4f; t += dt) Step(dt);
         }

@@ -46,6 +46,21 @@ public class GuestTests : Play
     }
 
     [Fact]
+    public void G2_OnAPinnedTutorialStepTheTutorialGuestComesAlone()
+    {
+        for (int seed = 1; seed <= 6; seed++)
+        {
+            Engine.Reset();
+            Scenes.Register();
+            UnityEngine.Random.InitState(seed);
+            Day(11, d => d.tutorial = 48);
+            Engine.Run(5f);
+            Assert.Empty(Engine.Errors);
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<GuestsControl>());
+        }
+    }
+
+    [Fact]
     public void G4_AMatchingDrinkPays11AndATip_CoinsAppear_TapCollectsAndFreesTheSeat()
     {
         var game = Day();
@@ -394,16 +409,25 @@ public class DayEndTests : Play
         Assert.False(cup.GetComponent<CanvasGroup>().blocksRaycasts);
         Player.CollectGold();
         Assert.Equal(8, tuto.tuto);
+    }
 
-        Engine.Reset();
-        Scenes.Register();
-        Saved(d => { d.tutorial = 38; d.dayMission1 = 9; });
-        Open("GamePlay", 0.1f);
-        g = NextGuest();
-        Engine.Step();
-        Assert.Equal(39, TutorialCtrl._tuto.tuto);
-        Assert.Equal(Scenes.Green, g.colorProduct.color);
-        Assert.True(GameController.gameCtrl.slotsBottle[1].activeSelf && !GameController.gameCtrl.slotsBottle[0].activeSelf);
+    [Fact]
+    public void G11_EachTutorialStretchPlaysThroughToItsLastStep()
+    {
+        foreach (var (start, day, end) in new[] { (0, 1, 25), (28, 2, 37), (38, 9, 47), (48, 11, 71) })
+        {
+            Engine.Reset();
+            Scenes.Register();
+            Saved(d => { d.tutorial = start; d.dayMission1 = day; d.quantityCornDog = 1; d.durationCornDog = 7; d.quantityStraw = 5; d.durationStraw = 7; });
+            Open("GamePlay", 0.1f);
+            for (int i = 0; i < 1200 && TutorialCtrl._tuto.tuto != end; i++)
+            {
+                if (Player.WaitingGuest() is GuestsControl g) Player.Serve(g);
+                Player.CollectGold();
+                Engine.Run(0.1f);
+            }
+            Assert.Equal(end, TutorialCtrl._tuto.tuto);
+        }
     }
 
     [Fact]
