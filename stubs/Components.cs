@@ -13,7 +13,7 @@ namespace UnityEngine
     public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips = new AnimationClip[0]; }
 
     public class Renderer : Component { public int sortingOrder; }
-    public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
+    public class SpriteRenderer : Renderer { public Sprite sprite; }
     public class MeshRenderer : Renderer { }
     public class Canvas : Behaviour { public int sortingOrder; }
     public class CanvasGroup : Component { public bool blocksRaycasts = true; }
@@ -40,7 +40,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public Vector2 offset;
-        public bool isTrigger = true;
         internal virtual bool Cross(Vector2 from, Vector2 to, out float t) { t = 0; return false; }
         public Vector2 center => (Vector2)(transform.position + (Vector3)offset);
     }
@@ -90,7 +89,6 @@ namespace UnityEngine
     {
         public Collider2D collider;
         public float distance;
-        public Transform transform => collider?.transform;
     }
 
     public static class Physics2D
@@ -112,7 +110,7 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-    public class Text : Behaviour { public string text = ""; public Color color = Color.white; }
+    public class Text : Behaviour { public string text = ""; }
     public class Image : Behaviour { public Sprite sprite; public Color color = Color.white; }
     public class Button : Behaviour { public bool interactable = true; }
 

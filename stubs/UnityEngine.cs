@@ -46,11 +46,6 @@ namespace UnityEngine
             var go = o as GameObject ?? (o as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject.kept = true;
         }
-        public static void Destroy(Object o)
-        {
-            if (o is GameObject go) Engine.DestroyTree(go);
-            else if (o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
-        }
     }
 
     public class GameObject : Object
@@ -92,7 +87,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() where T : class => components.OfType<T>().FirstOrDefault();
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public bool TryGetComponent<T>(out T component) where T : class => (component = GetComponent<T>()) != null;
         public T GetComponentInChildren<T>() where T : class =>
             GetComponent<T>() ?? transform.children.Select(ch => ch.gameObject.GetComponentInChildren<T>()).FirstOrDefault(x => x != null);
@@ -112,10 +106,6 @@ namespace UnityEngine
         public override string name { get => gameObject?.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public bool TryGetComponent<T>(out T component) where T : class => gameObject.TryGetComponent(out component);
-        public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
-        public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
@@ -207,7 +197,6 @@ namespace UnityEngine
     {
         internal string scene;
         public bool allowSceneActivation = true;
-        public bool isDone { get; internal set; }
     }
 
     /// <summary>The player loop: scenes, frames, message calls and object copies.</summary>
@@ -272,10 +261,9 @@ namespace UnityEngine
                     if (!co.done && co.Ready && mb.gameObject.activeInHierarchy && !mb.destroyed) co.Advance();
             if (pending != null && pending.allowSceneActivation)
             {
-                var op = pending;
+                var scene = pending.scene;
                 pending = null;
-                LoadScene(op.scene);
-                op.isDone = true;
+                LoadScene(scene);
             }
         }
 
@@ -482,17 +470,14 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static int frameCount => Engine.frame;
-        internal static void Advance(float dt) { unscaledDeltaTime = dt; deltaTime = dt * timeScale; time += deltaTime; }
-        internal static void Reset() { timeScale = 1f; deltaTime = 0; unscaledDeltaTime = 0; time = 0; }
+        internal static void Advance(float dt) { deltaTime = dt * timeScale; time += deltaTime; }
+        internal static void Reset() { timeScale = 1f; deltaTime = 0; time = 0; }
     }
 
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogError(object message) => Console.Error.WriteLine(message);
     }
 
     public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, IPhonePlayer, Android, WindowsEditor, LinuxEditor }

@@ -212,6 +212,12 @@ public class MenuPanelTests : Play
         Assert.False(MenuController.mc.ratePanel.activeSelf);
         MenuController.mc.BtnStartPanel();
         Assert.False(MenuController.mc.ratePanel.activeSelf);
+
+        Saved(d => { d.dayMission1 = 11; d.tutorial = 28; });
+        Open("Mainmenu");
+        MenuController.mc.BtnExitRate();
+        Assert.False(MenuController.mc.ratePanel.activeSelf);
+        Assert.True(Save().checkRate);
     }
 
     [Fact]
