@@ -150,39 +150,30 @@ namespace UnityEngine
 
     public sealed class Coroutine
     {
-        readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        object wait;
+        readonly IEnumerator routine;
         float resumeAt;
         int frame;
         internal bool done;
         readonly MonoBehaviour owner;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
 
-        internal bool Ready =>
-            Engine.frame > frame && (wait is WaitForSeconds ? Time.time >= resumeAt : !(wait is Coroutine c) || c.done);
+        /// <summary>A yield null resumes on the next frame, a WaitForSeconds once scaled time has passed.</summary>
+        internal bool Ready => Engine.frame > frame && Time.time >= resumeAt;
 
         internal void Advance()
         {
-            while (!done)
+            bool moved;
+            try { moved = routine.MoveNext(); }
+            catch (Exception e) { Engine.Report(owner, e); moved = false; }
+            if (!moved)
             {
-                bool moved;
-                try { moved = stack.Peek().MoveNext(); }
-                catch (Exception e) { Engine.Report(owner, e); done = true; break; }
-                if (!moved)
-                {
-                    stack.Pop();
-                    if (stack.Count == 0) done = true;
-                    continue;
-                }
-                var y = stack.Peek().Current;
-                if (y is IEnumerator nested) { stack.Push(nested); continue; }
-                wait = y;
-                frame = Engine.frame;
-                if (y is WaitForSeconds w) resumeAt = Time.time + w.seconds;
+                done = true;
+                owner.coroutines.Remove(this);
                 return;
             }
-            owner.coroutines.Remove(this);
+            frame = Engine.frame;
+            resumeAt = routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
         }
     }
 
@@ -218,7 +209,6 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var go in objects.ToList()) DestroyTree(go);
-            objects.Clear();
             scenes.Clear();
             Errors.Clear();
             Physics = null;
@@ -276,7 +266,7 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours() =>
             objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
-        internal static AsyncOperation LoadAsync(string scene) => pending = new AsyncOperation { scene = scene, allowSceneActivation = true };
+        internal static AsyncOperation LoadAsync(string scene) => pending = new AsyncOperation { scene = scene };
 
         internal static void Changed(GameObject go, bool wasActive)
         {

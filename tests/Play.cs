@@ -14,13 +14,19 @@ public abstract class Play : IDisposable
     {
         File.Delete(prefs);
         Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefs);
-        Engine.Reset();
-        Scenes.Register();
+        Fresh();
         MenuController.outGamePlay = 0;
         AdManager.videoReady = true;
         TrackingForm.instance = new TrackingForm();
         UnityEngine.Random.InitState(7);
         GameController.stateGame = GameController.StateGame.Begin;
+    }
+
+    /// <summary>A fresh engine with the example's scenes; the PlayerPrefs file stays.</summary>
+    protected static void Fresh()
+    {
+        Engine.Reset();
+        Scenes.Register();
     }
 
     /// <summary>Writes a save as a previous session would have left it.</summary>

@@ -32,8 +32,7 @@ public class GuestTests : Play
     {
         foreach (var (day, cap) in new[] { (3, 2), (12, 4), (10, 0) })
         {
-            Engine.Reset();
-            Scenes.Register();
+            Fresh();
             Day(day);
             int most = 0;
             for (int i = 0; i < 1200; i++)
@@ -50,8 +49,7 @@ public class GuestTests : Play
     {
         for (int seed = 1; seed <= 6; seed++)
         {
-            Engine.Reset();
-            Scenes.Register();
+            Fresh();
             UnityEngine.Random.InitState(seed);
             Day(11, d => d.tutorial = 48);
             Engine.Run(5f);
@@ -354,8 +352,7 @@ public class DayEndTests : Play
     {
         foreach (var (served, missed, sold, wasted, medals) in new[] { (3, 0, 1, 0, "111"), (1, 1, 0, 0, "000"), (2, 0, 2, 1, "010") })
         {
-            Engine.Reset();
-            Scenes.Register();
+            Fresh();
             var game = Day();
             var g = NextGuest();
             game.timeOpenShop.value = 0;
@@ -375,8 +372,7 @@ public class DayEndTests : Play
     {
         foreach (var (day, next, tutorial) in new[] { (50, 50, 71), (8, 9, 38), (10, 11, 48) })
         {
-            Engine.Reset();
-            Scenes.Register();
+            Fresh();
             Day(day).BtnBackToMap();
             Assert.Equal((next, tutorial), (Save().dayMission1, Save().tutorial));
         }
@@ -416,8 +412,7 @@ public class DayEndTests : Play
     {
         foreach (var (start, day, end) in new[] { (0, 1, 25), (28, 2, 37), (38, 9, 47), (48, 11, 71) })
         {
-            Engine.Reset();
-            Scenes.Register();
+            Fresh();
             Saved(d => { d.tutorial = start; d.dayMission1 = day; d.quantityCornDog = 1; d.durationCornDog = 7; d.quantityStraw = 5; d.durationStraw = 7; });
             Open("GamePlay", 0.1f);
             for (int i = 0; i < 1200 && TutorialCtrl._tuto.tuto != end; i++)
