@@ -98,9 +98,8 @@ public class AllGuest : MonoBehaviour
         {
             InssGuest("Guest2",Random.Range(0,1));
         }
-        // && binds tighter than ||, so checkInssGuest only guards step 34; step 15 spawns on every
-        // tick.
-        if (TutorialCtrl._tuto.tuto == 15 || TutorialCtrl._tuto.tuto == 34 && !checkInssGuest)
+        // Steps 15 and 34 each call one guest; checkInssGuest keeps later ticks from adding more.
+        if ((TutorialCtrl._tuto.tuto == 15 || TutorialCtrl._tuto.tuto == 34) && !checkInssGuest)
         {
             checkInssGuest = true;
             InssGuest("Guest1", Random.Range(0, 1));

@@ -196,7 +196,7 @@ public class BossControll : MonoBehaviour
             {
                 if (allAnimBoss.AnimationName == idle1 || allAnimBoss.AnimationName == idle3 || allAnimBoss.AnimationName == idle4 || allAnimBoss.AnimationName == idle5 || allAnimBoss.AnimationName == twitch3 || allAnimBoss.AnimationName == twitch3)
                 {
-                    allAnimBoss.state.SetAnimation(0, twitch2, true);
+                    allAnimBoss.state.SetAnimation(0, twitch1, true);
                     float time = allAnimBoss.AnimationState.GetCurrent(0).Animation.duration;
                     StartCoroutine(DellayAnimGuest(time));
                 }
@@ -205,7 +205,7 @@ public class BossControll : MonoBehaviour
             {
                 if (allAnimBoss.AnimationName == idle2 || allAnimBoss.AnimationName == idle4 || allAnimBoss.AnimationName == idle5 || allAnimBoss.AnimationName == twitch3)
                 {
-                    allAnimBoss.state.SetAnimation(0, twitch3, true);
+                    allAnimBoss.state.SetAnimation(0, twitch2, true);
                     float time = allAnimBoss.AnimationState.GetCurrent(0).Animation.duration;
                     StartCoroutine(DellayAnimGuest(time));
                 }

@@ -11,7 +11,7 @@ public class DateTimeUtils : MonoBehaviour
     {
         if (instance == null)
         {
-            instance = new DateTimeUtils();
+            instance = new GameObject("DateTimeUtils").AddComponent<DateTimeUtils>();
         }
         return instance;
 
@@ -90,13 +90,13 @@ public class DateTimeUtils : MonoBehaviour
         int iHour = time.Hours;
         int iDay = time.Days;
 
-        // Hours are shown only when there are no days, so 1 day 2 h 5 min 9 s prints "1:05:09" and
-        // the hour is dropped.
+        // Hours are shown whenever there are hours or days, so 1 day 2 h 5 min 9 s prints
+        // "1:2:05:09".
         if (iDay > 0)
         {
             days = iDay + ":";
         }
-        else if (iHour > 0)
+        if (iDay > 0 || iHour > 0)
         {
             hour = iHour + ":";
         }

@@ -960,6 +960,7 @@ public class DragProduct : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
         transform.SetParent(currentParent);
 
         wavy.tint = Color.white;
+        iconColor.color = Color.white;
         imgWaterSeasen.SetActive(false);
         cupTop.SetActive(false);
         yield return new WaitForSeconds(1f);

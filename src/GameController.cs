@@ -417,15 +417,14 @@ public class GameController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the three medals 0.2 s apart. Medal 1 needs the day's guest target; day 10 always gets
-	/// it. Medal 2 needs no misses. Medal 3 needs at least one sale and no waste.
+	/// Shows the three medals 0.2 s apart. Medal 1 needs the day's guest target; a boss day always
+	/// gets it. Medal 2 needs no misses. Medal 3 needs at least one sale and no waste.
 	/// </summary>
 	private IEnumerator InssMedal()
 	{
 		yield return new WaitForSeconds(0.2f);
-		// listGuestDay is indexed by day - 1, so it needs an entry for every day that reaches this
-		// point.
-		if (served >= listGuestDay[currentDayMission1 - 1] || currentDayMission1 == 10)
+		// The target is the one the goal panel shows: listGuestDay by day - 1 up to day 20, then 12.
+		if (currentDayMission1 % 10 == 0 || served >= (currentDayMission1 < 21 ? listGuestDay[currentDayMission1 - 1] : 12))
 		{
 			medal1.SetActive(true);
 			medal1.transform.parent.GetComponent<Image>().enabled = false;
@@ -559,7 +558,10 @@ public class GameController : MonoBehaviour
 
 	public void BtnOffRecipesPanel()
 	{
-		MusicController.music.backGoundMusic.volume = 1.0f;
+		if (MusicController.music.stateMusic == 0)
+		{
+			MusicController.music.backGoundMusic.volume = 1.0f;
+		}
 		SoundManager.sound.PlayClickExit();
 		stateGame = StateGame.Begin;
 

@@ -21,6 +21,7 @@ public class GuestsControl : MonoBehaviour
     public GameObject cupLeft, cupRight, barbicue, drinkOrder, drinkOrder2;
     public Slider slLeft, slRight;
     public bool checkFinishBuy;
+    bool checkPayStraw;
     public GameObject strawProduct;
     public DragCupGuest dragCupLeft, dragCupRight;
     public float totalPay;
@@ -122,6 +123,7 @@ public class GuestsControl : MonoBehaviour
             allAnim.GetComponent<MeshRenderer>().sortingOrder = 5;
             boxGuest.enabled = true;
             stopMove = true;
+            checkPayStraw = false;
             drinkOrder.SetActive(true);
             pointOrder1.SetActive(true);
             // The roll is 0..39, so a second drink order appears in 30 of 40 cases (75%), and only
@@ -1026,10 +1028,13 @@ public class GuestsControl : MonoBehaviour
                     other.gameObject.GetComponent<DragBarbicue>().BarbicueTrue();
                 }
                 break;
-            // The straw adds 11 each time it enters the trigger, with no check that one was
-            // ordered.
+            // An ordered straw adds 11 once, while the drink is still open.
             case "Straw":
+                if (strawProduct.activeSelf && drinkOrder.activeSelf && !checkPayStraw)
+                {
+                    checkPayStraw = true;
                     totalPay += 11;
+                }
                 break;
         }
         // On reaching a leave point, the slot is released only if nothing was paid; a paying guest

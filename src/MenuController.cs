@@ -232,6 +232,8 @@ public class MenuController : MonoBehaviour
             myData.totalGold = totalGold;
             // The tutorial gold also counts toward the lifetime gold goal.
             myData.allTotalGold += 500f;
+            // The step is saved with the reward, so the reward is not granted again.
+            myData.tutorial = 26;
             SaveData.dataSave.jsonData = JsonUtility.ToJson(myData);
             PlayerPrefs.SetString(SaveData.dataSave.keyJson, SaveData.dataSave.jsonData);
             tuto = 26;

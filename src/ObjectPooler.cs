@@ -16,6 +16,16 @@ public class ObjectPooler : MonoBehaviour
     void Start()
     {
         pooledObjects = new List<GameObject>();
+        foreach (ObjectPoolItem item in itemsToPool)
+        {
+            for (int i = 0; i < item.amountToPool; i++)
+            {
+                GameObject obj = (GameObject)Instantiate(item.objectToPool);
+                obj.transform.SetParent(transform, false);
+                obj.SetActive(false);
+                pooledObjects.Add(obj);
+            }
+        }
 
     }
 

@@ -56,10 +56,11 @@ public class TableMidContrl : MonoBehaviour
         }
         else
         {
-            // First run with no save: defaults are written through SaveInGame, which reads
-            // crrQuantity, still 0 here, so the stock starts empty.
+            // First run with no save: the stock starts full, and the defaults are written through
+            // SaveInGame, which reads crrQuantity.
             quantityStraw = 5;
             durationStraw = 6.5f;
+            crrQuantity = quantityStraw;
 
             SaveData.dataSave.SaveInGame();
 
@@ -67,12 +68,19 @@ public class TableMidContrl : MonoBehaviour
     }
     public void Totalquantity()
     {
-        // Full covers the top two counts, e.g. with 5 straws that is 4 and 5. Counts 2 up to
-        // quantityStraw-2 change no image, and imgHalf is never turned on here.
+        // Full covers the top two counts, e.g. with 5 straws that is 4 and 5; half covers 2 up to
+        // quantityStraw-2.
         if (crrQuantity > quantityStraw-2)
         {
             imgFull.SetActive(true);
             imgHalf.SetActive(false);
+            imgWarning.SetActive(false);
+            imgEnd.SetActive(false);
+        }
+        else if (crrQuantity > 1)
+        {
+            imgFull.SetActive(false);
+            imgHalf.SetActive(true);
             imgWarning.SetActive(false);
             imgEnd.SetActive(false);
         }

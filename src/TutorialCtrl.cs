@@ -59,7 +59,7 @@ public class TutorialCtrl : MonoBehaviour
         {
             tutoArrow3.SetActive(false);
         }
-        else if ((tuto == 5 || tuto == 23) && !tutoArrow2.activeSelf)
+        else if ((tuto == 5 || tuto == 23) && !tutoArrow3.activeSelf)
         {
             tutoArrow1.SetActive(false);
             tutoArrow3.SetActive(true);

@@ -996,6 +996,13 @@ public class UpgradesControl: MonoBehaviour {
       txtLabel.gameObject.SetActive(true);
       txtLabel.text = "Add more cups";
       imgTitle1.sprite = cupMixing;
+      ArrowImage(index);
+      ProductRedDispender(false);
+      ProductYellowDispender(false);
+      ProductBlueDispender(false);
+      ProductCornDog(false);
+      ProductStraw(false);
+      ProductFurniture(false);
       ShowProductChoice (index);
     indexUpgrades = 27;
         break;

@@ -63,6 +63,14 @@ public abstract class Play : IDisposable
         return Player.WaitingGuest();
     }
 
+    /// <summary>Steps frames until the boss sits and waits for its order.</summary>
+    protected static BossControll NextBoss()
+    {
+        BossControll boss = null;
+        for (int i = 0; i < 600 && (boss == null || !boss.stopMove); i++) { Engine.Step(); boss = UnityEngine.Object.FindObjectOfType<BossControll>(); }
+        return boss;
+    }
+
     protected static void Open(string scene, float seconds = 0.5f)
     {
         Engine.LoadScene(scene);

@@ -265,11 +265,17 @@ public class GuestTests : Play
     [Fact]
     public void G7_AStrawGoesOnAnOrder_StockDropsAndIsSaved_EmptyRefillsFor10Gold()
     {
-        var game = Day(change: d => { d.crrQuantityStraw = 1; d.quantityStraw = 5; d.durationStraw = 2; });
+        var game = Day(change: d => { d.crrQuantityStraw = 3; d.quantityStraw = 5; d.durationStraw = 2; });
         var table = TableMidContrl.tableMid;
         var g = NextGuest();
+        g.strawProduct.SetActive(false);
         Assert.True(Player.Give(table.activeStraw.transform, g.pointOrder1));
         Assert.True(g.dragCupLeft.straw.activeSelf);
+        Assert.Equal(0, g.totalPay);               // a straw nobody ordered pays nothing
+        g.strawProduct.SetActive(true);
+        Player.Give(table.activeStraw.transform, g.pointOrder1);
+        Player.Give(table.activeStraw.transform, g.pointOrder1);
+        Assert.Equal(11, g.totalPay);              // an ordered one pays once
         Assert.Equal(0, table.crrQuantity);
         Assert.Equal(0, Save().crrQuantityStraw);
         Assert.True(table.imgEnd.activeSelf && table.btnRefelling.gameObject.activeSelf);
@@ -281,15 +287,20 @@ public class GuestTests : Play
         Assert.Equal(5, table.crrQuantity);
         Assert.Equal(5, Save().crrQuantityStraw);
         Assert.True(table.imgFull.activeSelf && table.activeStraw.GetComponent<CanvasGroup>().blocksRaycasts);
+
+        System.IO.File.Delete(Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS"));
+        PlayerPrefs.Reload();
+        table.crrQuantity = 0;                     // as a new scene holds it
+        table.LoadValueProduct();                  // a first run with no save starts full
+        Assert.Equal((5, 5), (table.crrQuantity, Save().crrQuantityStraw));
     }
 
     [Fact]
     public void G8_TheBossWantsATwoLayerDrinkAndThreeSkewers_AndPaysFiveTimes()
     {
-        var game = Day(10, d => { d.quantityCornDog = 3; d.durationCornDog = 1; });
+        var game = Day(20, d => { d.quantityCornDog = 3; d.durationCornDog = 1; });
         Assert.Equal("Serve the boss \ncustomer", game.txtGoal.text);
-        BossControll boss = null;
-        for (int i = 0; i < 600 && (boss == null || !boss.stopMove); i++) { Engine.Step(); boss = UnityEngine.Object.FindObjectOfType<BossControll>(); }
+        var boss = NextBoss();
         Assert.True(boss.bubble1.activeSelf && boss.bubble2.activeSelf);
         foreach (var layer in new[] { boss.imgFill1.color, boss.imgFill2.color })
         {
@@ -308,11 +319,35 @@ public class GuestTests : Play
         Kit.Tap(seat);
         Assert.False(game.isCheckBoss);
         Assert.Equal(boss.totalPay * 5, game.plusGoldIngame);
+        game.timeOpenShop.value = 0;
+        Engine.Run(2.5f);
+        Assert.True(game.medal1.activeSelf);       // a boss day's goal is the boss
+    }
+
+    [Fact]
+    public void G8_AfterAServeGivesTheBossTimeBackItsTwitchPlaysOnce()
+    {
+        Day(10);
+        var boss = NextBoss();
+        string Moods(float until)
+        {
+            string seen = "", last = null;
+            while (boss.timeCooldown.value > until)
+            {
+                Engine.Step();
+                if (boss.allAnimBoss.AnimationName != last) seen += " " + (last = boss.allAnimBoss.AnimationName);
+            }
+            return seen;
+        }
+        Moods(8);                                  // down to the last twitch's idle
+        boss.timeCooldown.value += 6;
+        Assert.Equal(" Twitch2 Idle3 Twitch3 Idle4", Moods(10));
     }
 
     [Fact]
     public void G9_PauseFreezesTime_Resume_RecipesInPlay_Restart_Exit()
     {
+        PlayerPrefs.SetInt("StateMusic", 1);
         var game = Day();
         Engine.Run(3f);
         game.BtnOnPause();
@@ -327,6 +362,7 @@ public class GuestTests : Play
         Assert.Equal(0, Time.timeScale);
         game.BtnOffRecipesPanel();
         Assert.Equal(1, Time.timeScale);
+        Assert.Equal(0, MusicController.music.backGoundMusic.volume);   // music the player turned off stays off
         game.BtnOnPause();
         Engine.Run(0.6f);
         game.BtnResume();
@@ -350,11 +386,11 @@ public class DayEndTests : Play
     [Fact]
     public void G10_ResultsWaitForTheLastGuest_AndMedalsFollowTheirRules()
     {
-        foreach (var (served, missed, sold, wasted, medals) in new[] { (3, 0, 1, 0, "111"), (1, 1, 0, 0, "000"), (2, 0, 2, 1, "010") })
+        foreach (var (day, served, missed, sold, wasted, medals) in new[] { (3, 3, 0, 1, 0, "111"), (3, 1, 1, 0, 0, "000"), (3, 2, 0, 2, 1, "010"), (25, 10, 0, 1, 0, "011") })
         {
             Fresh();
-            var game = Day();
-            var g = NextGuest();
+            var game = Day(day);
+            NextGuest();
             game.timeOpenShop.value = 0;
             Engine.Run(3f);
             Assert.False(game.badgedPanel.activeSelf);
@@ -362,7 +398,7 @@ public class DayEndTests : Play
             for (int i = 0; i < 900 && !game.badgedPanel.activeSelf; i++) Engine.Step();
             (game.served, game.missed, game.sold, game.wasted, game.checkMedal2) = (served, missed, sold, wasted, false);
             Engine.Run(1f);
-            Assert.Equal("Day 3 Completed!", game.txtDayComplete.text);
+            Assert.Equal("Day " + day + " Completed!", game.txtDayComplete.text);
             Assert.Equal(medals, string.Concat(new[] { game.medal1, game.medal2, game.medal3 }.Select(m => m.activeSelf ? "1" : "0")));
         }
     }
@@ -405,6 +441,29 @@ public class DayEndTests : Play
         Assert.False(cup.GetComponent<CanvasGroup>().blocksRaycasts);
         Player.CollectGold();
         Assert.Equal(8, tuto.tuto);
+    }
+
+    [Fact]
+    public void G11_Step15CallsOneGuest_EvenAtALowFrameRate()
+    {
+        foreach (int seed in new[] { 4, 6 })
+        {
+            Fresh();
+            UnityEngine.Random.InitState(seed);
+            Saved(d => d.tutorial = 0);
+            Open("GamePlay", 0.1f);
+            int called = 0;
+            for (int i = 0; i < 1200 && TutorialCtrl._tuto.tuto < 16; i++)
+            {
+                if (Player.WaitingGuest() is GuestsControl g) Player.Serve(g);
+                Player.CollectGold();
+                int before = AllGuest.guest.checkGuestScreen;
+                bool calling = TutorialCtrl._tuto.tuto == 15;
+                Engine.Run(0.1f, 1 / 20f);
+                if (calling && AllGuest.guest.checkGuestScreen > before) called++;
+            }
+            Assert.Equal((16, 1), (TutorialCtrl._tuto.tuto, called));
+        }
     }
 
     [Fact]
@@ -460,7 +519,7 @@ public class PartsTests : Play
         Assert.Equal("01:05", dt.GetStringDateTime(65));
         Assert.Equal("00:09", dt.GetStringDateTime(9));
         Assert.Equal("3:05:09", dt.GetStringDateTime(3 * 3600 + 5 * 60 + 9));
-        Assert.Equal("1:05:09", dt.GetStringDateTime(86400 + 2 * 3600 + 5 * 60 + 9));
+        Assert.Equal("1:2:05:09", dt.GetStringDateTime(86400 + 2 * 3600 + 5 * 60 + 9));
     }
 
     [Fact]
