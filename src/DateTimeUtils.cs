@@ -55,13 +55,6 @@ public class DateTimeUtils : MonoBehaviour
         if (PlayerPrefs.GetString(key).Trim().Length > 1)
         {
             string[] timeStamp = GetPutDateTime(key).Split('#');
-            string temptime = string.Empty;
-            for (int i = 0; i < timeStamp.Length; i++)
-            {
-
-                temptime = temptime + timeStamp[i] + "/";
-            }
-
             DateTime oldDate = new DateTime(int.Parse(timeStamp[0]), int.Parse(timeStamp[1]), int.Parse(timeStamp[2]), int.Parse(timeStamp[3]), int.Parse(timeStamp[4]), int.Parse(timeStamp[5]));
             // Stored minus now, so the result is seconds remaining: positive while the stored time
             // is ahead, negative once it has passed. The value is seconds, not minutes.
@@ -102,8 +95,8 @@ public class DateTimeUtils : MonoBehaviour
         }
 
 
-        minute = ((iMinute) >= 10 ? (string)("" + iMinute) : "0" + iMinute) + ":";
-        second = ((iSecond) >= 10 ? (string)("" +  iSecond) : "0" + (iSecond)) + "";
+        minute = (iMinute >= 10 ? "" + iMinute : "0" + iMinute) + ":";
+        second = iSecond >= 10 ? "" + iSecond : "0" + iSecond;
 
         // Same result as the padding above gives for zero; kept so minutes always show two digits,
         // e.g. 65 s → "01:05", 9 s → "00:09".
@@ -113,8 +106,7 @@ public class DateTimeUtils : MonoBehaviour
 
         }
 
-        string getTimeString = days + hour + minute + second;
-        return getTimeString;
+        return days + hour + minute + second;
     }
 
 

@@ -701,8 +701,7 @@ public class DragProduct : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
     IEnumerator DellayTime(float time)
     {
         timeMixing = 1 / time;
-        animtor.speed = (1 / time);
-        timeMixing = 1 / time;
+        animtor.speed = 1 / time;
         // Enables ConvertColor. OnTriggerExit2D turns it off when the cup leaves the bottle.
         checkMixing = true;
         animtor.Play("WaterCupAnim");

@@ -543,7 +543,7 @@ public class MenuController : MonoBehaviour
     public void WatchVideoBoost()
     {
         int tmp = TrackingForm.instance.AdsBoostCount;
-        TrackingForm.instance.AdsBoostCount = (tmp) + 1;
+        TrackingForm.instance.AdsBoostCount = tmp + 1;
         TrackingForm.instance.TrackAds("AdsBoost", tmp + 1);
         imgBuble.SetActive(false);
         boostPanel.SetActive(false);
