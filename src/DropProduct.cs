@@ -18,7 +18,7 @@ public class DropProduct : MonoBehaviour, IDropHandler, IPointerEnterHandler, IP
         // the matching drag type.
         DragCupGuest cupGuest = eventData.pointerDrag.GetComponent<DragCupGuest>();
         DragTableMid dragStraw = eventData.pointerDrag.GetComponent<DragTableMid>();
-        DragBarbicue dragLV0 = eventData.pointerDrag.GetComponent<DragBarbicue>();
+        DragBarbicue dragBarbicue = eventData.pointerDrag.GetComponent<DragBarbicue>();
 
         // Ordinary drop points; LeftDrop and RightDrop are handled separately below, and only cups
         // whose checkTypeDrink flag is set count.
@@ -231,15 +231,15 @@ public class DropProduct : MonoBehaviour, IDropHandler, IPointerEnterHandler, IP
             {
                 // The barbecue item is accepted only on LeftDrop or RightDrop. Its image is hidden
                 // and its collider enabled, so its own trigger can then react at the new parent.
-                if (dragLV0 != null && name != "PointTrash" && name != "strawImg")
+                if (dragBarbicue != null && name != "PointTrash" && name != "strawImg")
                 {
                     if (TutorialCtrl._tuto.tuto == 32)
                     {
                         TutorialCtrl._tuto.tuto = 33;
                     }
-                    dragLV0.gameObject.GetComponent<Image>().enabled = false;
-                    dragLV0.boxBar.enabled = true;
-                    dragLV0.parentToReturnTo = this.transform;
+                    dragBarbicue.gameObject.GetComponent<Image>().enabled = false;
+                    dragBarbicue.boxBar.enabled = true;
+                    dragBarbicue.parentToReturnTo = this.transform;
                 }
             }
         }

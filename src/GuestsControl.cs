@@ -128,8 +128,8 @@ public class GuestsControl : MonoBehaviour
             pointOrder1.SetActive(true);
             // The roll is 0..39, so a second drink order appears in 30 of 40 cases (75%), and only
             // once the tutorial counter reaches 100.
-            int _a = Random.Range(0, 40);
-            if (_a < 30 && TutorialCtrl._tuto.tuto >= 100)
+            int ranDrinkOrder2 = Random.Range(0, 40);
+            if (ranDrinkOrder2 < 30 && TutorialCtrl._tuto.tuto >= 100)
             {
                 drinkOrder2.SetActive(true);
                 pointOrder2.SetActive(true);
@@ -953,9 +953,9 @@ public class GuestsControl : MonoBehaviour
          TutorialCtrl._tuto.tuto != 38 && TutorialCtrl._tuto.tuto != 48 && TutorialCtrl._tuto.tuto != 58)
         {
             totalPay = 0;
-            int _a = Random.Range(0, AllGuest.guest.slotActive.Count);
-            tranMove = AllGuest.guest.slotActive[_a];
-             switch (AllGuest.guest.slotActive[_a].name)
+            int ranSlot = Random.Range(0, AllGuest.guest.slotActive.Count);
+            tranMove = AllGuest.guest.slotActive[ranSlot];
+             switch (AllGuest.guest.slotActive[ranSlot].name)
             {
                 case "Slot1":
                 case "Slot2":
@@ -965,7 +965,7 @@ public class GuestsControl : MonoBehaviour
                     pointOrder2.GetComponent<DropProduct>().checkActive = false;
                     break;
             }
-            AllGuest.guest.slotActive.Remove(AllGuest.guest.slotActive[_a]);
+            AllGuest.guest.slotActive.Remove(AllGuest.guest.slotActive[ranSlot]);
         }
         
     }
